@@ -117,7 +117,7 @@ namespace VirtualHaunt {
             MyTestRegKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software", true);
             MyTestRegKey = MyTestRegKey.CreateSubKey(RegSubKeyName);
             // Day, month and year go to UserSettings, OperatingSystem and GUID. Form1_Load reads
-            // the same names; registry value names ignore case.
+            // them under the same names, as value names are case-sensitive on some registries.
             MyTestRegKey.SetValue("UserSettings", DateNow.Day);
             MyTestRegKey.SetValue("OperatingSystem", DateNow.Month);
             MyTestRegKey.SetValue("GUID", DateNow.Year);
@@ -224,7 +224,7 @@ namespace VirtualHaunt {
          // These values are read before CreateRegKeys runs, so on a first run they stay empty for
          // the rest of this load and DiffDate counts 0 days.
          String DaySeen = MyTestRegKey.GetValue("UserSettings", "").ToString();
-         String MonthSeen = MyTestRegKey.GetValue("operatingsystem", "").ToString();
+         String MonthSeen = MyTestRegKey.GetValue("OperatingSystem", "").ToString();
          String YearSeen = MyTestRegKey.GetValue("GUID", "").ToString();
          //get regsetting
          String RS = MyTestRegKey.GetValue("USERID", "").ToString();
@@ -389,14 +389,18 @@ namespace VirtualHaunt {
 
       private void buybutton_Click(object sender, EventArgs e)
       {
-         System.Diagnostics.Process.Start(BuyNowURL);
+         // Mono on Unix can't open a URL through Process.Start; xdg-open hands it to the browser.
+         if (Environment.OSVersion.Platform == PlatformID.Unix)
+            System.Diagnostics.Process.Start("xdg-open", BuyNowURL);
+         else
+            System.Diagnostics.Process.Start(BuyNowURL);
       }
 
       private void unlockbutton_Click(object sender, EventArgs e)
       {
          dlgReg Form2 = new dlgReg();
          this.Hide();
-         Form2.ShowDialog();
+         Form2.ShowDialog(this);
       }
 
       private void unregbutton_Click(object sender, EventArgs e)
