@@ -116,15 +116,15 @@ namespace SlimDX
 namespace SlimDX.Direct3D9
 {
     public enum DeviceType { Hardware }
-    [Flags] public enum CreateFlags { SoftwareVertexProcessing = 0x20, HardwareVertexProcessing = 0x40 }
+    [Flags] public enum CreateFlags { HardwareVertexProcessing = 0x40 }
     public enum SwapEffect { Discard = 1 }
     public enum Format { D16 = 80 }
     [Flags] public enum ClearFlags { Target = 1, ZBuffer = 2 }
     public enum TransformState { View = 2, Projection = 3, World = 256 }
-    public enum LightType { Point = 1, Spot, Directional }
+    public enum LightType { Directional = 3 }
     [Flags] public enum MeshFlags { Managed = 0x220 }
     public enum CleanType { BackFaces = 1 }
-    [Flags] public enum VertexFormat { None = 0, Position = 2, Normal = 0x10 }
+    [Flags] public enum VertexFormat { Position = 2, Normal = 0x10 }
 
     public class Direct3D : IDisposable
     {
