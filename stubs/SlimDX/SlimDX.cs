@@ -211,7 +211,7 @@ namespace SlimDX.Direct3D9
             string text = Regex.Replace(new StreamReader(stream).ReadToEnd(), "(//|#).*", "");
             string[] tokens = text.Split(new[] { ' ', '\t', '\r', '\n', ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
             int at = Array.IndexOf(tokens, "Mesh");
-            Func<string, int> after = name => { at = Array.IndexOf(tokens, name, at); at = Array.IndexOf(tokens, "{", at) + 1; return at; };
+            Action<string> after = name => at = Array.IndexOf(tokens, "{", Array.IndexOf(tokens, name, at)) + 1;
             Func<float> next = () => float.Parse(tokens[at++], CultureInfo.InvariantCulture);
             Mesh mesh = new Mesh { _device = device, VertexFormat = VertexFormat.Position };
             after("Mesh");
@@ -225,7 +225,8 @@ namespace SlimDX.Direct3D9
             for (int i = 0; i < mesh._materials.Length; i++)
             {
                 after("Material");
-                mesh._materials[i].MaterialD3D.Diffuse = new Color4(0, next(), next(), next()) { Alpha = next() };
+                float red = next(), green = next(), blue = next();
+                mesh._materials[i].MaterialD3D.Diffuse = new Color4(next(), red, green, blue);
             }
             if (Array.IndexOf(tokens, "MeshNormals") >= 0)
                 mesh.VertexFormat |= VertexFormat.Normal;
