@@ -73,9 +73,9 @@ namespace VirtualHaunt
         }
         /// <summary>
         /// The eye colour is written into material 2 only when the eye mesh is built, so a new
-        /// colour takes effect only through a reload.
+        /// colour takes effect only through a reload, which releases the old eye mesh first.
         /// </summary>
-        public Color eyeColor { set { _eyeColor = value; LoadEyeMesh(); } }
+        public Color eyeColor { set { _eyeColor = value; _meshEye.Dispose(); LoadEyeMesh(); } }
         public bool hasBody { set { _hasBody = value; } }
         public int ID { get { return _ID; } }
 
@@ -263,6 +263,10 @@ namespace VirtualHaunt
             GC.SuppressFinalize(this);
             _meshBody.Dispose();
             _meshSkull.Dispose();
+            _meshArmUpper.Dispose();
+            _meshArmLower.Dispose();
+            _meshHand.Dispose();
+            _meshEye.Dispose();
         }
         protected virtual void Dispose(bool disposing)
         {
@@ -385,10 +389,13 @@ namespace VirtualHaunt
             // MeshFlags.Managed keeps the mesh in the managed pool, so Direct3D restores it after
             // a device reset.
             _meshSkull = Mesh.FromStream(_device, _stream, MeshFlags.Managed);
+            _stream.Dispose();
             // Materials are read from the loaded mesh before Clean replaces it.
             meshMaterials = _meshSkull.GetMaterials();
             //load for lighting
+            Mesh loaded = _meshSkull;
             _meshSkull = _meshSkull.Clean(CleanType.BackFaces);
+            loaded.Dispose();
             // Lighting needs vertex normals. When the file has none, a copy with a normal field is
             // made, normals are computed, and the old mesh is disposed.
             if ((_meshSkull.VertexFormat & VertexFormat.Normal) != VertexFormat.Normal)
@@ -427,9 +434,12 @@ namespace VirtualHaunt
             ExtendedMaterial[] meshMaterials = null;
             Stream _stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_body_quad.x");
             _meshBody = Mesh.FromStream(_device, _stream, MeshFlags.Managed);
+            _stream.Dispose();
             meshMaterials = _meshBody.GetMaterials();
             //load for lighting
+            Mesh loaded = _meshBody;
             _meshBody = _meshBody.Clean(CleanType.BackFaces);
+            loaded.Dispose();
             if ((_meshBody.VertexFormat & VertexFormat.Normal) != VertexFormat.Normal)
             {
                 Console.WriteLine("Normal mesh created");
@@ -458,9 +468,12 @@ namespace VirtualHaunt
             ExtendedMaterial[] meshMaterials = null;
             Stream _stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_arm_upper_quad.x");
             _meshArmUpper = Mesh.FromStream(_device, _stream, MeshFlags.Managed);
+            _stream.Dispose();
             meshMaterials = _meshArmUpper.GetMaterials();
             //load for lighting
+            Mesh loaded = _meshArmUpper;
             _meshArmUpper = _meshArmUpper.Clean(CleanType.BackFaces);
+            loaded.Dispose();
             if ((_meshArmUpper.VertexFormat & VertexFormat.Normal) != VertexFormat.Normal)
             {
                 Console.WriteLine("Normal mesh created");
@@ -488,9 +501,12 @@ namespace VirtualHaunt
             ExtendedMaterial[] meshMaterials = null;
             Stream _stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_arm_lower_quad.x");
             _meshArmLower = Mesh.FromStream(_device, _stream, MeshFlags.Managed);
+            _stream.Dispose();
             meshMaterials = _meshArmLower.GetMaterials();
             //load for lighting
+            Mesh loaded = _meshArmLower;
             _meshArmLower = _meshArmLower.Clean(CleanType.BackFaces);
+            loaded.Dispose();
             if ((_meshArmLower.VertexFormat & VertexFormat.Normal) != VertexFormat.Normal)
             {
                 Console.WriteLine("Normal mesh created");
@@ -518,9 +534,12 @@ namespace VirtualHaunt
             ExtendedMaterial[] meshMaterials = null;
             Stream _stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_hand_quad.x");
             _meshHand = Mesh.FromStream(_device, _stream, MeshFlags.Managed);
+            _stream.Dispose();
             meshMaterials = _meshHand.GetMaterials();
             //load for lighting
+            Mesh loaded = _meshHand;
             _meshHand = _meshHand.Clean(CleanType.BackFaces);
+            loaded.Dispose();
             if ((_meshHand.VertexFormat & VertexFormat.Normal) != VertexFormat.Normal)
             {
                 Console.WriteLine("Normal mesh created");
@@ -548,9 +567,12 @@ namespace VirtualHaunt
             ExtendedMaterial[] meshMaterials = null;
             Stream _stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_eye.x");
             _meshEye = Mesh.FromStream(_device, _stream, MeshFlags.Managed);
+            _stream.Dispose();
             meshMaterials = _meshEye.GetMaterials();
             //load for lighting
+            Mesh loaded = _meshEye;
             _meshEye = _meshEye.Clean(CleanType.BackFaces);
+            loaded.Dispose();
             if ((_meshEye.VertexFormat & VertexFormat.Normal) != VertexFormat.Normal)
             {
                 Console.WriteLine("Normal mesh created");

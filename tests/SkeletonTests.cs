@@ -61,8 +61,11 @@ namespace VirtualHaunt.Tests
             Assert.Equal(new[] { white, black, (Color4)Color.Red, white, black, (Color4)Color.Red }, diffuse.Skip(3).Take(6));
             Assert.All(diffuse.Skip(9), colour => Assert.Equal(bisque, colour));
 
+            Assert.Equal(6, _device.Meshes.Count(mesh => !mesh.Disposed));
+
             skeleton.eyeColor = Color.Green;
             Assert.Equal((Color4)Color.Green, Frame(skeleton)[5].Material.Diffuse);
+            Assert.Equal(6, _device.Meshes.Count(mesh => !mesh.Disposed));
         }
 
         [Fact]
@@ -185,12 +188,11 @@ namespace VirtualHaunt.Tests
             device.Drawn.Clear();
             Assert.True(waitFor(() => device.Drawn.Count == 16), "the next frame draws the skeleton again");
 
-            List<Mesh> meshes = device.Drawn.Select(d => d.Mesh).ToList();
             window.Location = new Point(60, 70);
             window.Close();
             Settings.Default.Reload();
             Assert.Equal(new Point(60, 70), Settings.Default.MyLoc);
-            Assert.True(meshes[0].Disposed && meshes[9].Disposed && device.Disposed);
+            Assert.True(device.Meshes.All(mesh => mesh.Disposed) && device.Disposed);
             Settings.Default.Reset();
         }
     }

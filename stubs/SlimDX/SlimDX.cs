@@ -175,6 +175,8 @@ namespace SlimDX.Direct3D9
 
         /// <summary>What DrawSubset drew since the last BeginScene.</summary>
         public List<DrawnSubset> Drawn { get; } = new List<DrawnSubset>();
+        /// <summary>Every mesh made on this device; one never disposed is a leak.</summary>
+        public List<Mesh> Meshes { get; } = new List<Mesh>();
         public Material Material { get; set; }
         public bool Disposed { get; private set; }
 
@@ -214,6 +216,7 @@ namespace SlimDX.Direct3D9
             Action<string> after = name => at = Array.IndexOf(tokens, "{", Array.IndexOf(tokens, name, at)) + 1;
             Func<float> next = () => float.Parse(tokens[at++], CultureInfo.InvariantCulture);
             Mesh mesh = new Mesh { _device = device, VertexFormat = VertexFormat.Position };
+            device.Meshes.Add(mesh);
             after("Mesh");
             mesh.VertexCount = (int)next();
             at += 3 * mesh.VertexCount;
@@ -235,13 +238,14 @@ namespace SlimDX.Direct3D9
 
         public ExtendedMaterial[] GetMaterials() { return (ExtendedMaterial[])_materials.Clone(); }
 
-        public Mesh Clean(CleanType type) { return (Mesh)MemberwiseClone(); }
+        public Mesh Clean(CleanType type) { return Clone(_device, MeshFlags.Managed, VertexFormat); }
 
         public Mesh Clone(Device device, MeshFlags flags, VertexFormat format)
         {
             Mesh copy = (Mesh)MemberwiseClone();
             copy._device = device;
             copy.VertexFormat = format;
+            device.Meshes.Add(copy);
             return copy;
         }
 
