@@ -306,8 +306,8 @@ namespace VirtualHaunt
 
             // Left eye: rotated about its own centre, moved to its socket offset, then carried by
             // the skull transform so it follows the head.
-            Matrix _sTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_eyesYPR.X, _eyesYPR.Y, _eyesYPR.Z) * Matrix.Translation(-0.25f, 0.34f, -0.54f);
-            _device.SetTransform(TransformState.World, _sTransform * Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_skullYPR.X, _skullYPR.Y, _skullYPR.Z) * Matrix.Translation(_position));
+            Matrix eyeTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_eyesYPR.X, _eyesYPR.Y, _eyesYPR.Z) * Matrix.Translation(-0.25f, 0.34f, -0.54f);
+            _device.SetTransform(TransformState.World, eyeTransform * Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_skullYPR.X, _skullYPR.Y, _skullYPR.Z) * Matrix.Translation(_position));
             for (int item = 0; item < _meshEyeMaterials.Length; item++)
             {
                 _device.Material = _meshEyeMaterials[item];
@@ -316,8 +316,8 @@ namespace VirtualHaunt
             }
 
             // Right eye: the same as the left eye, with the X offset mirrored.
-            _sTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_eyesYPR.X, _eyesYPR.Y, _eyesYPR.Z) * Matrix.Translation(0.25f, 0.34f, -0.54f);
-            _device.SetTransform(TransformState.World, _sTransform * Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_skullYPR.X, _skullYPR.Y, _skullYPR.Z) * Matrix.Translation(_position));
+            eyeTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_eyesYPR.X, _eyesYPR.Y, _eyesYPR.Z) * Matrix.Translation(0.25f, 0.34f, -0.54f);
+            _device.SetTransform(TransformState.World, eyeTransform * Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_skullYPR.X, _skullYPR.Y, _skullYPR.Z) * Matrix.Translation(_position));
             for (int item = 0; item < _meshEyeMaterials.Length; item++)
             {
                 _device.Material = _meshEyeMaterials[item];
@@ -329,8 +329,8 @@ namespace VirtualHaunt
             {
                 // The body turns only with the rest yaw. Head yaw, pitch and roll, and the rest
                 // pitch and roll, do not move it.
-                Matrix _bTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_staticYPR.X, 0, 0) * Matrix.Translation(_position);
-                _device.SetTransform(TransformState.World,_bTransform);
+                Matrix bodyTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_staticYPR.X, 0, 0) * Matrix.Translation(_position);
+                _device.SetTransform(TransformState.World,bodyTransform);
                 for (int item = 0; item < _meshBodyMaterials.Length; item++)
                 {
                     _device.Material = _meshBodyMaterials[item];
@@ -340,42 +340,42 @@ namespace VirtualHaunt
                 
                 // Right upper arm, rotated at the shoulder offset in body space. Twist goes on
                 // yaw, lift goes on pitch, and the roll is fixed at 1.4 rad.
-                Matrix _maTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_rightArmYPR.Y, _rightArmYPR.X, 1.4f) * Matrix.Translation(-1.14f, -1.3f, -0.1f);
-                _device.SetTransform(TransformState.World, _maTransform * _bTransform);
+                Matrix upperArmTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_rightArmYPR.Y, _rightArmYPR.X, 1.4f) * Matrix.Translation(-1.14f, -1.3f, -0.1f);
+                _device.SetTransform(TransformState.World, upperArmTransform * bodyTransform);
                 // The arm and hand parts draw only material and subset 0.
                 _device.Material = _meshArmUpperMaterials[0];
                 _device.SetTexture(0, _meshArmUpperTextures[0]);
                 _meshArmUpper.DrawSubset(0);
                 // The lower arm is chained onto the upper arm, and the elbow bends about yaw with
                 // its sign negated.
-                Matrix _mlaTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_rightArmYPR.Z * -1, 0, 0) * Matrix.Translation(-1.96f, -0.1f, 0);
-                _device.SetTransform(TransformState.World, _mlaTransform * _maTransform * _bTransform);
+                Matrix lowerArmTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_rightArmYPR.Z * -1, 0, 0) * Matrix.Translation(-1.96f, -0.1f, 0);
+                _device.SetTransform(TransformState.World, lowerArmTransform * upperArmTransform * bodyTransform);
                 _device.Material = _meshArmLowerMaterials[0];
                 _device.SetTexture(0, _meshArmLowerTextures[0]);
                 _meshArmLower.DrawSubset(0);
                 // The hand is chained onto the lower arm, with the hand control on pitch.
-                Matrix _mhTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(0, _rightHand, 0) * Matrix.Translation(-1.95f, -0.42f, -0.25f);
-                _device.SetTransform(TransformState.World, _mhTransform * _mlaTransform * _maTransform * _bTransform);
+                Matrix handTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(0, _rightHand, 0) * Matrix.Translation(-1.95f, -0.42f, -0.25f);
+                _device.SetTransform(TransformState.World, handTransform * lowerArmTransform * upperArmTransform * bodyTransform);
                 _device.Material = _meshHandMaterials[0];
                 _device.SetTexture(0, _meshHandTextures[0]);
                 _meshHand.DrawSubset(0);
 
                 // The left arm reuses the right-arm meshes, mirrored by a negative X scale. Twist
                 // and the fixed roll are negated and the shoulder offset is mirrored to match.
-                _maTransform = Matrix.Scaling(_scale * (-1), _scale, _scale) * Matrix.RotationYawPitchRoll(_leftArmYPR.Y * -1, _leftArmYPR.X, -1.4f) * Matrix.Translation(1.14f, -1.3f, -0.1f);
-                _device.SetTransform(TransformState.World, _maTransform * _bTransform);
+                upperArmTransform = Matrix.Scaling(_scale * (-1), _scale, _scale) * Matrix.RotationYawPitchRoll(_leftArmYPR.Y * -1, _leftArmYPR.X, -1.4f) * Matrix.Translation(1.14f, -1.3f, -0.1f);
+                _device.SetTransform(TransformState.World, upperArmTransform * bodyTransform);
                 _device.Material = _meshArmUpperMaterials[0];
                 _device.SetTexture(0, _meshArmUpperTextures[0]);
                 _meshArmUpper.DrawSubset(0);
                 // The lower arm and hand use the same offsets as on the right side; the mirroring
                 // comes through the upper-arm matrix they are chained to.
-                _mlaTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_leftArmYPR.Z * -1, 0, 0) * Matrix.Translation(-1.96f, -0.1f, 0);
-                _device.SetTransform(TransformState.World, _mlaTransform * _maTransform * _bTransform);
+                lowerArmTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_leftArmYPR.Z * -1, 0, 0) * Matrix.Translation(-1.96f, -0.1f, 0);
+                _device.SetTransform(TransformState.World, lowerArmTransform * upperArmTransform * bodyTransform);
                 _device.Material = _meshArmLowerMaterials[0];
                 _device.SetTexture(0, _meshArmLowerTextures[0]);
                 _meshArmLower.DrawSubset(0);
-                _mhTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(0, _leftHand, 0) * Matrix.Translation(-1.95f, -0.42f, -0.25f);
-                _device.SetTransform(TransformState.World, _mhTransform * _mlaTransform * _maTransform * _bTransform);
+                handTransform = Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(0, _leftHand, 0) * Matrix.Translation(-1.95f, -0.42f, -0.25f);
+                _device.SetTransform(TransformState.World, handTransform * lowerArmTransform * upperArmTransform * bodyTransform);
                 _device.Material = _meshHandMaterials[0];
                 _device.SetTexture(0, _meshHandTextures[0]);
                 _meshHand.DrawSubset(0);
@@ -385,11 +385,11 @@ namespace VirtualHaunt
         void LoadSkullMesh()
         {
             ExtendedMaterial[] meshMaterials = null;
-            Stream _stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_skull_quad.x");
+            Stream stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_skull_quad.x");
             // MeshFlags.Managed keeps the mesh in the managed pool, so Direct3D restores it after
             // a device reset.
-            _meshSkull = Mesh.FromStream(_device, _stream, MeshFlags.Managed);
-            _stream.Dispose();
+            _meshSkull = Mesh.FromStream(_device, stream, MeshFlags.Managed);
+            stream.Dispose();
             // Materials are read from the loaded mesh before Clean replaces it.
             meshMaterials = _meshSkull.GetMaterials();
             //load for lighting
@@ -432,9 +432,9 @@ namespace VirtualHaunt
         void LoadBodyMesh()
         {
             ExtendedMaterial[] meshMaterials = null;
-            Stream _stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_body_quad.x");
-            _meshBody = Mesh.FromStream(_device, _stream, MeshFlags.Managed);
-            _stream.Dispose();
+            Stream stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_body_quad.x");
+            _meshBody = Mesh.FromStream(_device, stream, MeshFlags.Managed);
+            stream.Dispose();
             meshMaterials = _meshBody.GetMaterials();
             //load for lighting
             Mesh loaded = _meshBody;
@@ -466,9 +466,9 @@ namespace VirtualHaunt
         void LoadArmUpperMesh()
         {
             ExtendedMaterial[] meshMaterials = null;
-            Stream _stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_arm_upper_quad.x");
-            _meshArmUpper = Mesh.FromStream(_device, _stream, MeshFlags.Managed);
-            _stream.Dispose();
+            Stream stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_arm_upper_quad.x");
+            _meshArmUpper = Mesh.FromStream(_device, stream, MeshFlags.Managed);
+            stream.Dispose();
             meshMaterials = _meshArmUpper.GetMaterials();
             //load for lighting
             Mesh loaded = _meshArmUpper;
@@ -499,9 +499,9 @@ namespace VirtualHaunt
         void LoadArmLowerMesh()
         {
             ExtendedMaterial[] meshMaterials = null;
-            Stream _stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_arm_lower_quad.x");
-            _meshArmLower = Mesh.FromStream(_device, _stream, MeshFlags.Managed);
-            _stream.Dispose();
+            Stream stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_arm_lower_quad.x");
+            _meshArmLower = Mesh.FromStream(_device, stream, MeshFlags.Managed);
+            stream.Dispose();
             meshMaterials = _meshArmLower.GetMaterials();
             //load for lighting
             Mesh loaded = _meshArmLower;
@@ -532,9 +532,9 @@ namespace VirtualHaunt
         void LoadHandMesh()
         {
             ExtendedMaterial[] meshMaterials = null;
-            Stream _stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_hand_quad.x");
-            _meshHand = Mesh.FromStream(_device, _stream, MeshFlags.Managed);
-            _stream.Dispose();
+            Stream stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_hand_quad.x");
+            _meshHand = Mesh.FromStream(_device, stream, MeshFlags.Managed);
+            stream.Dispose();
             meshMaterials = _meshHand.GetMaterials();
             //load for lighting
             Mesh loaded = _meshHand;
@@ -565,9 +565,9 @@ namespace VirtualHaunt
         void LoadEyeMesh()
         {
             ExtendedMaterial[] meshMaterials = null;
-            Stream _stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_eye.x");
-            _meshEye = Mesh.FromStream(_device, _stream, MeshFlags.Managed);
-            _stream.Dispose();
+            Stream stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_eye.x");
+            _meshEye = Mesh.FromStream(_device, stream, MeshFlags.Managed);
+            stream.Dispose();
             meshMaterials = _meshEye.GetMaterials();
             //load for lighting
             Mesh loaded = _meshEye;
