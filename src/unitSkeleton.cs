@@ -21,7 +21,7 @@ namespace VirtualHaunt
         Texture[] _meshSkullTextures, _meshHandTextures, _meshBodyTextures, _meshArmUpperTextures, _meshArmLowerTextures, _meshEyeTextures;
         Vector3 _position, _staticYPR, _skullYPR, _leftArmYPR, _rightArmYPR, _eyesYPR,
             _rawSkullYPR = new Vector3(),   _rawLeftArmYPR = new Vector3(), _rawRightArmYPR = new Vector3(),  _rawEyesYPR = new Vector3();
-        float _leftHand, _rightHand, jawPosition, rawJawPosition;
+        float _leftHand, _rightHand, _jawPitch, _rawJawPitch;
         Color _eyeColor = Color.Blue;
         bool _hasBody;
         int _ID;
@@ -187,12 +187,12 @@ namespace VirtualHaunt
         }
         public float JawPitch
         {
-            get { return rawJawPosition; }
+            get { return _rawJawPitch; }
             set
-            {   rawJawPosition = value;
+            {   _rawJawPitch = value;
                 // The jaw opens at most 0.35 rad, at an input of 1. Render adds this angle to the
                 // skull pitch only for skull subsets 0 and 1.
-                if (value >= -1 & value <= 1) jawPosition = value * 0.35f;
+                if (value >= -1 & value <= 1) _jawPitch = value * 0.35f;
             }
         }
         public float eyeYaw
@@ -295,7 +295,7 @@ namespace VirtualHaunt
                 // Subsets 0 and 1 get the jaw pitch on top of the skull pitch; the other subsets
                 // use the plain skull pose.
                 if (item < 2)
-                    _device.SetTransform(TransformState.World, Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_skullYPR.X, _skullYPR.Y + jawPosition, _skullYPR.Z) * Matrix.Translation(_position));
+                    _device.SetTransform(TransformState.World, Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_skullYPR.X, _skullYPR.Y + _jawPitch, _skullYPR.Z) * Matrix.Translation(_position));
                 else
                     _device.SetTransform(TransformState.World, Matrix.Scaling(_scale, _scale, _scale) * Matrix.RotationYawPitchRoll(_skullYPR.X, _skullYPR.Y, _skullYPR.Z) * Matrix.Translation(_position));
 
