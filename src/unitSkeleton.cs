@@ -384,14 +384,13 @@ namespace VirtualHaunt
 
         void LoadSkullMesh()
         {
-            ExtendedMaterial[] meshMaterials = null;
             Stream stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_skull_quad.x");
             // MeshFlags.Managed keeps the mesh in the managed pool, so Direct3D restores it after
             // a device reset.
             _meshSkull = Mesh.FromStream(_device, stream, MeshFlags.Managed);
             stream.Dispose();
             // Materials are read from the loaded mesh before Clean replaces it.
-            meshMaterials = _meshSkull.GetMaterials();
+            ExtendedMaterial[] meshMaterials = _meshSkull.GetMaterials();
             //load for lighting
             Mesh loaded = _meshSkull;
             _meshSkull = _meshSkull.Clean(CleanType.BackFaces);
@@ -431,11 +430,10 @@ namespace VirtualHaunt
 
         void LoadBodyMesh()
         {
-            ExtendedMaterial[] meshMaterials = null;
             Stream stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_body_quad.x");
             _meshBody = Mesh.FromStream(_device, stream, MeshFlags.Managed);
             stream.Dispose();
-            meshMaterials = _meshBody.GetMaterials();
+            ExtendedMaterial[] meshMaterials = _meshBody.GetMaterials();
             //load for lighting
             Mesh loaded = _meshBody;
             _meshBody = _meshBody.Clean(CleanType.BackFaces);
@@ -465,11 +463,10 @@ namespace VirtualHaunt
 
         void LoadArmUpperMesh()
         {
-            ExtendedMaterial[] meshMaterials = null;
             Stream stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_arm_upper_quad.x");
             _meshArmUpper = Mesh.FromStream(_device, stream, MeshFlags.Managed);
             stream.Dispose();
-            meshMaterials = _meshArmUpper.GetMaterials();
+            ExtendedMaterial[] meshMaterials = _meshArmUpper.GetMaterials();
             //load for lighting
             Mesh loaded = _meshArmUpper;
             _meshArmUpper = _meshArmUpper.Clean(CleanType.BackFaces);
@@ -498,11 +495,10 @@ namespace VirtualHaunt
 
         void LoadArmLowerMesh()
         {
-            ExtendedMaterial[] meshMaterials = null;
             Stream stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_arm_lower_quad.x");
             _meshArmLower = Mesh.FromStream(_device, stream, MeshFlags.Managed);
             stream.Dispose();
-            meshMaterials = _meshArmLower.GetMaterials();
+            ExtendedMaterial[] meshMaterials = _meshArmLower.GetMaterials();
             //load for lighting
             Mesh loaded = _meshArmLower;
             _meshArmLower = _meshArmLower.Clean(CleanType.BackFaces);
@@ -531,11 +527,10 @@ namespace VirtualHaunt
 
         void LoadHandMesh()
         {
-            ExtendedMaterial[] meshMaterials = null;
             Stream stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_hand_quad.x");
             _meshHand = Mesh.FromStream(_device, stream, MeshFlags.Managed);
             stream.Dispose();
-            meshMaterials = _meshHand.GetMaterials();
+            ExtendedMaterial[] meshMaterials = _meshHand.GetMaterials();
             //load for lighting
             Mesh loaded = _meshHand;
             _meshHand = _meshHand.Clean(CleanType.BackFaces);
@@ -564,11 +559,10 @@ namespace VirtualHaunt
 
         void LoadEyeMesh()
         {
-            ExtendedMaterial[] meshMaterials = null;
             Stream stream = _functions.GetEmbeddedFile("VirtualHaunt", "resource.skeleton_eye.x");
             _meshEye = Mesh.FromStream(_device, stream, MeshFlags.Managed);
             stream.Dispose();
-            meshMaterials = _meshEye.GetMaterials();
+            ExtendedMaterial[] meshMaterials = _meshEye.GetMaterials();
             //load for lighting
             Mesh loaded = _meshEye;
             _meshEye = _meshEye.Clean(CleanType.BackFaces);
